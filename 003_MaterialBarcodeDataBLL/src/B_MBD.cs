@@ -104,12 +104,12 @@ namespace MaterialBarcodeData.BLL
         }
 
         //获取物料编号
-        public DataTable GetMaterialData(bool isMicroScale)
+        public DataTable GetMaterialData(bool isMicroScale, int AreaNo)
         {
             try
             {
                 D_MBD dm = new D_MBD();
-                DataTable dt = dm.GetMaterialData(isMicroScale);
+                DataTable dt = dm.GetMaterialData(isMicroScale, AreaNo);
                 return dt;
             }
             catch

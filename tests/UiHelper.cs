@@ -1,0 +1,102 @@
+using System;
+using System.Configuration;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace MaterialBarcodeData.Tests
+{
+    /// <summary>
+    /// Drives the program's forms from a test: config changes, fresh static state, and a timer
+    /// that answers modal windows (dialogs, message boxes) while the test thread is blocked.
+    /// </summary>
+    static class UiHelper
+    {
+        public static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true)[0];
+        }
+
+        /// <summary>
+        /// Runs action with the config changed: each key set to its value, or removed where the
+        /// value is null. The program reads the config file again, and the original is put back.
+        /// </summary>
+        public static void WithSettings(Action action, params string[] keyValues)
+        {
+            string path = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
+            string original = File.ReadAllText(path);
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(original);
+            XmlNode settings = doc.SelectSingleNode("/configuration/appSettings");
+            for (int i = 0; i < keyValues.Length; i += 2)
+            {
+                XmlElement add = (XmlElement)settings.SelectSingleNode("add[@key='" + keyValues[i] + "']");
+                if (add == null)
+                {
+                    add = doc.CreateElement("add");
+                    add.SetAttribute("key", keyValues[i]);
+                    settings.AppendChild(add);
+                }
+                if (keyValues[i + 1] == null) settings.RemoveChild(add); else add.SetAttribute("value", keyValues[i + 1]);
+            }
+            doc.Save(path);
+            ReloadConfig();
+            try { action(); }
+            finally
+            {
+                File.WriteAllText(path, original);
+                ReloadConfig();
+            }
+        }
+
+        /// <summary>Mono keeps the parsed config in its config system; drop it so the file is read again.</summary>
+        static void ReloadConfig()
+        {
+            object system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            system.GetType().GetField("cfg", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(system, null);
+        }
+
+        /// <summary>Static state as at the program's start.</summary>
+        public static void Fresh()
+        {
+            dbHelper.DbConnection.DicConnectionString.Clear();
+            dbHelper.DbConnection.connectionString = "";
+            Common.Mtd.IntegratedDbMode = false;
+            Common.Mtd.listWaitPrintedBarcode.Clear();
+            SystemClass.BarcodeType = 1;
+        }
+
+        /// <summary>Text of a message box shown by the program (Mono draws it itself).</summary>
+        public static string MessageText(Form box)
+        {
+            FieldInfo f = box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            return f == null ? box.Text : (string)f.GetValue(box);
+        }
+
+        /// <summary>
+        /// Runs action while a timer hands each newly opened window of the given type name to
+        /// answer; answer closes or presses something in it.
+        /// </summary>
+        public static void WithAnswers(Action action, Action<Form> answer)
+        {
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
+                if (top != null && top.Tag as string != "answered")
+                {
+                    top.Tag = "answered";
+                    answer(top);
+                }
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Stop(); timer.Dispose(); }
+        }
+    }
+}
