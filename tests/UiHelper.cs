@@ -71,6 +71,37 @@ namespace MaterialBarcodeData.Tests
             SystemClass.BarcodeType = 1;
         }
 
+        /// <summary>The main window as Program opens it.</summary>
+        public static MBDForm OpenMain()
+        {
+            Fresh();
+            MBDForm form = new MBDForm();
+            form.Show();
+            return form;
+        }
+
+        /// <summary>A barcode row put into the database of the given scale key through D_MBD.</summary>
+        public static void Insert(string scaleKey, string barcode, string materialNo, DateTime created, string beUsed)
+        {
+            string active = dbHelper.DbConnection.connectionString;
+            dbHelper.DbConnection.connectionString = dbHelper.DbConnection.DicConnectionString[scaleKey];
+            try
+            {
+                new MaterialBarcodeData.DAL.D_MBD().InsertMBD(scaleKey.Contains("MicroDBIP"), new MaterialBarcodeData.Model.MBDModel
+                {
+                    BarcodeNO = barcode, MaterialNO = materialNo, UnitBarcodeWeight = 12.5m, ExpirationDate = "2030-01-01",
+                    CreateTime = created.ToString("yyyy-MM-dd HH:mm:ss"), BeUsed = beUsed, LotNO = "L01"
+                });
+            }
+            finally { dbHelper.DbConnection.connectionString = active; }
+        }
+
+        /// <summary>A barcode no earlier run of the tests has used.</summary>
+        public static string NewBarcode(string prefix)
+        {
+            return prefix + (DateTime.Now.Ticks / 10000 % 100000000).ToString("D8");
+        }
+
         /// <summary>Text of a message box shown by the program (Mono draws it itself).</summary>
         public static string MessageText(Form box)
         {
