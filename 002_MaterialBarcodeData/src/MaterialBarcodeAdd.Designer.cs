@@ -49,12 +49,12 @@ namespace MaterialBarcodeData
             // 
             // lblBarcode
             // 
+            this.lblBarcode.AutoSize = true;
             this.lblBarcode.Location = new System.Drawing.Point(20, 24);
             this.lblBarcode.Name = "lblBarcode";
-            this.lblBarcode.Size = new System.Drawing.Size(80, 12);
+            this.lblBarcode.Size = new System.Drawing.Size(65, 12);
             this.lblBarcode.TabIndex = 0;
             this.lblBarcode.Text = "起始条码：";
-            this.lblBarcode.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // txtBarcode
             // 
@@ -65,12 +65,12 @@ namespace MaterialBarcodeData
             // 
             // lblMaterialNO
             // 
+            this.lblMaterialNO.AutoSize = true;
             this.lblMaterialNO.Location = new System.Drawing.Point(20, 56);
             this.lblMaterialNO.Name = "lblMaterialNO";
-            this.lblMaterialNO.Size = new System.Drawing.Size(80, 12);
+            this.lblMaterialNO.Size = new System.Drawing.Size(65, 12);
             this.lblMaterialNO.TabIndex = 2;
             this.lblMaterialNO.Text = "物料编号：";
-            this.lblMaterialNO.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // cmbMaterialNO
             // 
@@ -84,12 +84,12 @@ namespace MaterialBarcodeData
             // 
             // lblMaterialName
             // 
+            this.lblMaterialName.AutoSize = true;
             this.lblMaterialName.Location = new System.Drawing.Point(20, 88);
             this.lblMaterialName.Name = "lblMaterialName";
-            this.lblMaterialName.Size = new System.Drawing.Size(80, 12);
+            this.lblMaterialName.Size = new System.Drawing.Size(65, 12);
             this.lblMaterialName.TabIndex = 4;
             this.lblMaterialName.Text = "物料名称：";
-            this.lblMaterialName.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // txtMaterialName
             // 
@@ -101,12 +101,12 @@ namespace MaterialBarcodeData
             // 
             // lblWeight
             // 
+            this.lblWeight.AutoSize = true;
             this.lblWeight.Location = new System.Drawing.Point(20, 120);
             this.lblWeight.Name = "lblWeight";
-            this.lblWeight.Size = new System.Drawing.Size(80, 12);
+            this.lblWeight.Size = new System.Drawing.Size(65, 12);
             this.lblWeight.TabIndex = 6;
             this.lblWeight.Text = "重量：";
-            this.lblWeight.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // txtWeight
             // 
@@ -117,12 +117,12 @@ namespace MaterialBarcodeData
             // 
             // lblExpirationDate
             // 
+            this.lblExpirationDate.AutoSize = true;
             this.lblExpirationDate.Location = new System.Drawing.Point(20, 152);
             this.lblExpirationDate.Name = "lblExpirationDate";
-            this.lblExpirationDate.Size = new System.Drawing.Size(80, 12);
+            this.lblExpirationDate.Size = new System.Drawing.Size(65, 12);
             this.lblExpirationDate.TabIndex = 8;
             this.lblExpirationDate.Text = "有效期：";
-            this.lblExpirationDate.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // txtExpirationDate
             // 
@@ -134,12 +134,12 @@ namespace MaterialBarcodeData
             // 
             // lblCopies
             // 
+            this.lblCopies.AutoSize = true;
             this.lblCopies.Location = new System.Drawing.Point(20, 184);
             this.lblCopies.Name = "lblCopies";
-            this.lblCopies.Size = new System.Drawing.Size(80, 12);
+            this.lblCopies.Size = new System.Drawing.Size(65, 12);
             this.lblCopies.TabIndex = 10;
             this.lblCopies.Text = "张数：";
-            this.lblCopies.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // txtCopies
             // 
@@ -151,12 +151,12 @@ namespace MaterialBarcodeData
             // 
             // lblLotNo
             // 
+            this.lblLotNo.AutoSize = true;
             this.lblLotNo.Location = new System.Drawing.Point(20, 216);
             this.lblLotNo.Name = "lblLotNo";
-            this.lblLotNo.Size = new System.Drawing.Size(80, 12);
+            this.lblLotNo.Size = new System.Drawing.Size(65, 12);
             this.lblLotNo.TabIndex = 12;
             this.lblLotNo.Text = "批号：";
-            this.lblLotNo.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // txtLotNo
             // 
