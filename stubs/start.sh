@@ -1,6 +1,7 @@
 #!/usr/bin/env bash
 # Starts the stand-ins of stubs/ on this machine; installs nothing (.ci/run and the README's
-# install line do). MariaDB is started if it is not running; the SQL Server stand-in
+# install line do). The TSCLib stand-in (stubs/TSCLib) is built as stubs/TSCLib/bin/libTSCLib.so,
+# which the program finds through LD_LIBRARY_PATH. MariaDB is started if it is not running; the SQL Server stand-in
 # (stubs/SqlServer) is built and started in the background on 127.0.0.1:1433 with fresh
 # databases made from the program's Database/Schema.sql and the sample data.
 set -euo pipefail
@@ -13,6 +14,9 @@ if ! mariadb-admin ping >/dev/null 2>&1; then
 fi
 mariadb -e "create user if not exists 'standin'@'localhost' identified by 'standin';
             grant all privileges on *.* to 'standin'@'localhost';"
+
+mkdir -p "$here/TSCLib/bin"
+gcc -shared -fPIC -o "$here/TSCLib/bin/libTSCLib.so" "$here/TSCLib/tsclib.c"
 
 pkill -f SqlServerStandIn.dll && sleep 1 || true
 out="$here/SqlServer/bin/out"

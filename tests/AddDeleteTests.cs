@@ -12,26 +12,6 @@ namespace MaterialBarcodeData.Tests
     /// <summary>Adding barcodes through 新增 and the add dialog (job 3), deleting rows (job 4).</summary>
     public class AddDeleteTests
     {
-        /// <summary>Fills the add dialog as a user would; an empty material leaves it unchosen.</summary>
-        public static void Fill(MaterialBarcodeAdd dialog, string barcode, string material, string copies, string lot)
-        {
-            UiHelper.Find<TextBox>(dialog, "txtBarcode").Text = barcode;
-            ComboBox materials = UiHelper.Find<ComboBox>(dialog, "cmbMaterialNO");
-            materials.SelectedIndex = materials.Items.Cast<DataRowView>().ToList().FindIndex(r => r["MaterialNO"].ToString() == material);
-            UiHelper.Find<TextBox>(dialog, "txtCopies").Text = copies;
-            UiHelper.Find<TextBox>(dialog, "txtLotNo").Text = lot;
-        }
-
-        /// <summary>新增, then the dialog filled and confirmed.</summary>
-        public static void Add(MBDForm main, string barcode, string material, int copies)
-        {
-            UiHelper.WithAnswers(() => UiHelper.Find<Button>(main, "btnInsert").PerformClick(), form =>
-            {
-                Fill((MaterialBarcodeAdd)form, barcode, material, copies.ToString(), "L9");
-                UiHelper.Find<Button>(form, "btnOK").PerformClick();
-            });
-        }
-
         static List<string> Barcodes(MBDForm main)
         {
             return UiHelper.Find<DataGridView>(main, "dataGridView1").Rows.Cast<DataGridViewRow>()
@@ -57,7 +37,7 @@ namespace MaterialBarcodeData.Tests
                 string first = UiHelper.NewBarcode("AD");
                 string second = Mtd.AddOne(first), third = Mtd.AddOne(second);
                 UiHelper.Insert("MicroDBIP1", second, "M001", DateTime.Now, "0");
-                Add(main, first, "M001", 3);
+                UiHelper.Add(main, first, "M001", 3);
 
                 DataGridView grid = UiHelper.Find<DataGridView>(main, "dataGridView1");
                 Assert.Equal(new[] { first, second, third }, Barcodes(main));
@@ -79,7 +59,7 @@ namespace MaterialBarcodeData.Tests
             using (MBDForm main = UiHelper.OpenMain())
             {
                 string first = UiHelper.NewBarcode("DL");
-                Add(main, first, "M003", 3);
+                UiHelper.Add(main, first, "M003", 3);
                 DataGridView grid = UiHelper.Find<DataGridView>(main, "dataGridView1");
                 grid.ClearSelection();
                 grid.Rows[0].Selected = grid.Rows[1].Selected = true;
@@ -88,7 +68,7 @@ namespace MaterialBarcodeData.Tests
                 Assert.Equal(new[] { third }, Barcodes(main));
                 Assert.Equal(new[] { third }, Mtd.listWaitPrintedBarcode);
 
-                Add(main, first, "M003", 2);
+                UiHelper.Add(main, first, "M003", 2);
                 Assert.Equal(new[] { third, first, Mtd.AddOne(first) }, Barcodes(main));
                 Assert.Equal("", grid.Rows[1].Cells["ExpirationDate"].Value); // UsefulLife 0
             }
@@ -111,12 +91,12 @@ namespace MaterialBarcodeData.Tests
                 };
                 foreach (var c in cases)
                 {
-                    Fill(dialog, c.Barcode, c.Material, c.Copies, "");
+                    UiHelper.Fill(dialog, c.Barcode, c.Material, c.Copies, "");
                     string shown = null;
                     UiHelper.WithAnswers(() => UiHelper.Find<Button>(dialog, "btnOK").PerformClick(), box => { shown = UiHelper.MessageText(box); box.Close(); });
                     Assert.Equal(c.Message, shown);
                 }
-                Fill(dialog, "AB1009", "M001", "1", "");
+                UiHelper.Fill(dialog, "AB1009", "M001", "1", "");
                 UiHelper.Find<TextBox>(dialog, "txtWeight").Text = "12,5";
                 string weightMessage = null;
                 UiHelper.WithAnswers(() => UiHelper.Find<Button>(dialog, "btnOK").PerformClick(), box => { weightMessage = UiHelper.MessageText(box); box.Close(); });

@@ -1,5 +1,6 @@
 using System;
 using System.Configuration;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -71,10 +72,11 @@ namespace MaterialBarcodeData.Tests
             SystemClass.BarcodeType = 1;
         }
 
-        /// <summary>The main window as Program opens it.</summary>
-        public static MBDForm OpenMain()
+        /// <summary>The main window as Program opens it, with the label layout of barcodeType.</summary>
+        public static MBDForm OpenMain(int barcodeType = 1)
         {
             Fresh();
+            SystemClass.BarcodeType = barcodeType;
             MBDForm form = new MBDForm();
             form.Show();
             return form;
@@ -94,6 +96,26 @@ namespace MaterialBarcodeData.Tests
                 });
             }
             finally { dbHelper.DbConnection.connectionString = active; }
+        }
+
+        /// <summary>Fills the add dialog as a user would; an empty material leaves it unchosen.</summary>
+        public static void Fill(MaterialBarcodeAdd dialog, string barcode, string material, string copies, string lot)
+        {
+            Find<TextBox>(dialog, "txtBarcode").Text = barcode;
+            ComboBox materials = Find<ComboBox>(dialog, "cmbMaterialNO");
+            materials.SelectedIndex = materials.Items.Cast<DataRowView>().ToList().FindIndex(r => r["MaterialNO"].ToString() == material);
+            Find<TextBox>(dialog, "txtCopies").Text = copies;
+            Find<TextBox>(dialog, "txtLotNo").Text = lot;
+        }
+
+        /// <summary>新增, then the dialog filled and confirmed.</summary>
+        public static void Add(MBDForm main, string barcode, string material, int copies)
+        {
+            WithAnswers(() => Find<Button>(main, "btnInsert").PerformClick(), form =>
+            {
+                Fill((MaterialBarcodeAdd)form, barcode, material, copies.ToString(), "L9");
+                Find<Button>(form, "btnOK").PerformClick();
+            });
         }
 
         /// <summary>A barcode no earlier run of the tests has used.</summary>
