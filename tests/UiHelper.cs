@@ -132,8 +132,8 @@ namespace MaterialBarcodeData.Tests
         }
 
         /// <summary>
-        /// Runs action while a timer hands each newly opened window of the given type name to
-        /// answer; answer closes or presses something in it.
+        /// Runs action while a timer hands each newly opened modal window (dialog or message box)
+        /// to answer, once; answer closes or presses something in it.
         /// </summary>
         public static void WithAnswers(Action action, Action<Form> answer)
         {

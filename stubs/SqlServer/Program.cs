@@ -6,7 +6,6 @@
 // Usage: SqlServerStandIn <port> <MariaDB connection string> [T-SQL script ...]
 // The scripts (GO separates batches) run once at start; the databases they create are made anew.
 using System;
-using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data.Common;
 using System.IO;
