@@ -3,6 +3,7 @@ using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Common;
@@ -56,6 +57,27 @@ namespace MaterialBarcodeData.Tests
                 Assert.False(row.Field<bool>("BeUsed"));
                 Assert.Equal(DateTime.Parse(created), row.Field<DateTime>("CreateTime"));
                 Assert.True(Recorded(noBucket).Field<bool>("BeUsed"));
+            }
+        }
+
+        [Fact]
+        public void Print_LayoutFileWithCommentsLoadsEveryStation()
+        {
+            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PrintSettngs.xml");
+            string original = File.ReadAllText(path);
+            MethodInfo load = typeof(SystemClass).GetMethod("GetPrinterSetting", BindingFlags.NonPublic | BindingFlags.Static);
+            try
+            {
+                File.WriteAllText(path, original.Replace("<PrintSetting>", "<PrintSetting><!-- 一维条码 -->"));
+                string shown = null;
+                UiHelper.WithAnswers(() => load.Invoke(null, null), box => { shown = UiHelper.MessageText(box); box.Close(); });
+                Assert.Null(shown);
+                Assert.Equal(new[] { "MMicroScale01", "Scale012DBarcode" }, SystemClass.printBarcodes.Select(p => p.StationName));
+            }
+            finally
+            {
+                File.WriteAllText(path, original);
+                load.Invoke(null, null);
             }
         }
 

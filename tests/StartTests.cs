@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -67,6 +68,15 @@ namespace MaterialBarcodeData.Tests
             UiHelper.WithSettings(() => Assert.False(StartProgram(form => { })),
                 "MicroConnstring", null, "MainConnstring", null);
             Assert.Empty(dbHelper.DbConnection.DicConnectionString);
+        }
+
+        [Fact]
+        public void ConfigValue_SkipsCommentsUnderConfiguration()
+        {
+            string path = AppDomain.CurrentDomain.BaseDirectory + "app.config.xml";
+            File.WriteAllText(path, "<configuration><!-- 条码类型 --><add Name=\"BarcodeType\" Value=\"2\" /></configuration>");
+            try { Assert.Equal("2", Common.Mtd.GetConfigValue("BarcodeType")); }
+            finally { File.Delete(path); }
         }
     }
 }

@@ -79,11 +79,11 @@ namespace MaterialBarcodeData
 
                     PrintBarcode printBarcode;
 
-                    // Every child must be an element; a comment node here fails the cast and ends
-                    // loading.
+                    // Children that are not elements, such as comments, are skipped.
                     XmlNodeList childnodes = ((XmlElement)node).ChildNodes;
                     foreach (XmlNode childnode in childnodes)
                     {
+                        if (!(childnode is XmlElement)) continue;
                         // Every sub-object is created up front, so entries loaded here never carry
                         // null lists or a null printSetup. A missing PrintSetup element leaves
                         // empty strings in printSetup.

@@ -362,6 +362,7 @@ namespace Common
                     XmlElement ele;
                     foreach (XmlNode childNode in node.ChildNodes)
                     {
+                        if (!(childNode is XmlElement)) continue;
                         ele = (XmlElement)childNode;
                         if (ele.GetAttribute("Name").ToString() == ConfigName)
                             ConfigValue = ele.GetAttribute("Value").ToString();
