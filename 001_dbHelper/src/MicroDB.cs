@@ -556,15 +556,15 @@ namespace dbHelper
             string sCon = "";
             string houZhui = Path.GetExtension(ExcelPath);//获取文件的后缀
             Mtd mtd = new Mtd();
-            // Fixed at 11, so the Jet branch is always taken and only .xls files open; Jet 4.0
-            // runs only in 32-bit processes.
-            double edition = 11;//默认版本是11
+            // An .xlsx workbook opens through ACE 12.0; anything else through Jet 4.0, which runs
+            // only in 32-bit processes.
+            double edition = houZhui.ToLower() == ".xlsx" ? 12 : 11;//默认版本是11
             // HDR=Yes takes the first row as column names; IMEX=1 reads mixed-type columns as
             // text.
             if (edition <= 11)
                 sCon = "Provider=Microsoft.Jet.OLEDB.4.0; Data Source =" + ExcelPath + ";Extended Properties='Excel 8.0;HDR=Yes;IMEX=1'";
             else
-                sCon = "Provider=Microsoft.ACE.OLEDB.12.0; Data Source =" + ExcelPath + ";Extended Properties='Excel 12.0;HDR=Yes;IMEX=1'";
+                sCon = "Provider=Microsoft.ACE.OLEDB.12.0; Data Source =" + ExcelPath + ";Extended Properties='Excel 12.0 Xml;HDR=Yes;IMEX=1'";
             OleDbConnection myConn = new OleDbConnection(sCon);
             DataTable myDt = new DataTable();
             try
