@@ -205,6 +205,7 @@ namespace dbHelper
             }
             catch (SqlException ex)
             {
+                con.Close();
                 throw ex;
             }
         }

@@ -209,7 +209,8 @@ namespace dbHelper
             }
             catch (SqlException ex)
             {
-                // If Open or ExecuteReader fails, the connection is never closed here.
+                // No reader owns the connection yet, so it is closed here.
+                con.Close();
                 throw ex;
             }
         }

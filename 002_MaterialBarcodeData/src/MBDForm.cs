@@ -590,7 +590,7 @@ namespace MaterialBarcodeData
                         dataGridView1.Rows[n].Cells["CreateTime"].Value = DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss");
                         dataGridView1.Rows[n].Cells["LotNo"].Value = mm.LotNO;
                         dataGridView1.Rows[n].Cells["BucketNo"].Value = mm.BucketNo;
-                        Mtd.listWaitPrintedBarcode.Add(mm.BarcodeNO);
+                        Mtd.listWaitPrintedBarcode.Add(Barcode);
                         // A barcode that was already printed is still added, and its row is
                         // highlighted so the reprint is visible before printing.
                         if(Mtd.listPrintedBarcode.Contains(Barcode))
@@ -600,8 +600,9 @@ namespace MaterialBarcodeData
                 }
                 UpdateBarcodeList();
             }
-            catch (Exception)
+            catch (Exception err)
             {
+                MessageBox.Show(err.Message);
             }
         }
 

@@ -56,8 +56,8 @@ namespace MaterialBarcodeData
 
         private static void GetPrinterSetting()
         {
-            // Any failure ends loading silently. printBarcodes keeps what was added so far, or
-            // stays empty if the file cannot be read.
+            // Any failure shows the error and ends loading. printBarcodes keeps what was added so
+            // far, or stays empty if the file cannot be read.
             try
             {
                 XmlDocument xmlDoc = new XmlDocument();
@@ -185,9 +185,9 @@ namespace MaterialBarcodeData
                     }
                 }
             }
-            catch (Exception)
-            { 
-                
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
             }
         }
 

@@ -118,7 +118,7 @@ namespace Common
 
             //未成功转为下一条码 进位成新一条码，
             //eg.转化为1000000000,1的个数随变码长度 
-            if (!MlAdded) s += '0';
+            if (!MlAdded) s = "1" + s;
 
             return s;
         }
