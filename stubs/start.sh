@@ -22,7 +22,7 @@ pkill -f SqlServerStandIn.dll && sleep 1 || true
 out="$here/SqlServer/bin/out"
 dotnet build -nologo -v q -o "$out" "$here/SqlServer/SqlServerStandIn.csproj"
 nohup dotnet "$out/SqlServerStandIn.dll" 1433 "Server=127.0.0.1;User ID=standin;Password=standin" \
-    "$root/002_MaterialBarcodeData/Database/Schema.sql" "$here/SqlServer/SampleData.sql" \
+    "$root/MaterialBarcodeData/Database/Schema.sql" "$here/SqlServer/SampleData.sql" \
     > "$here/SqlServer/bin/standin.log" 2>&1 &
 for i in $(seq 150); do
     if grep -q listening "$here/SqlServer/bin/standin.log" 2>/dev/null; then exit 0; fi
