@@ -9,7 +9,7 @@ using Xunit;
 
 namespace MaterialBarcodeData.Tests
 {
-    /// <summary>Adding barcodes through 新增 and the add dialog (job 3), deleting rows (job 4).</summary>
+    /// <summary>Adding barcodes through 新增 and the add dialog, deleting rows.</summary>
     public class AddDeleteTests
     {
         static List<string> Barcodes(MBDForm main)

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace MaterialBarcodeData.Tests
 {
-    /// <summary>Printing labels through the TSCLib stand-in and recording them (job 5).</summary>
+    /// <summary>Printing labels through the TSCLib stand-in and recording them.</summary>
     public class PrintTests
     {
         /// <summary>What the TSCLib stand-in wrote for the printer of PrintSettngs.xml.</summary>

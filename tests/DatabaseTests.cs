@@ -8,8 +8,8 @@ using Xunit;
 
 namespace MaterialBarcodeData.Tests
 {
-    /// <summary>Switching scale (job 2) and the printed-barcode query (job 6), against the SQL Server stand-in.</summary>
-    public class DatabaseJobTests
+    /// <summary>Switching scale and the printed-barcode query, against the SQL Server stand-in.</summary>
+    public class DatabaseTests
     {
         static PrintedBarcodeForm OpenQuery(MBDForm main)
         {
