@@ -82,7 +82,7 @@ namespace Common
         /// <returns></returns>
         public static string AddOne(string s)
         {
-            bool MlAdded = false;
+            bool added = false;
             byte[] B = Encoding.ASCII.GetBytes(s);
             for (int I = B.Length - 1; I >= 0; I--)
             {
@@ -108,7 +108,7 @@ namespace Common
                     else    //不需要进位 
                     {
                         H++;
-                        MlAdded = true;
+                        added = true;
                         s = s.Remove(I, 1);
                         s = s.Insert(I, Encoding.ASCII.GetString(new byte[] { (byte)H }));
                         break;
@@ -118,7 +118,7 @@ namespace Common
 
             //未成功转为下一条码 进位成新一条码，
             //eg.转化为1000000000,1的个数随变码长度 
-            if (!MlAdded) s = "1" + s;
+            if (!added) s = "1" + s;
 
             return s;
         }
@@ -127,7 +127,7 @@ namespace Common
         /// 通过列表给定条码记录以及条码打印数量，自动计算出新的条码列表，并不与原列表重复。
         /// </summary>
         /// <param name="_list"></param>
-        /// <param name="barcode">开始学强绞子，亦即最大的那个条码号</param>
+        /// <param name="barcode">开始条码号，亦即最大的那个条码号</param>
         /// <param name="iCount">需要打印的条码个数</param>
         public static void AddListBarcode(ref List<string> _list,string barcode, int iCount)
         {
@@ -364,8 +364,8 @@ namespace Common
                     {
                         if (!(childNode is XmlElement)) continue;
                         ele = (XmlElement)childNode;
-                        if (ele.GetAttribute("Name").ToString() == ConfigName)
-                            ConfigValue = ele.GetAttribute("Value").ToString();
+                        if (ele.GetAttribute("Name") == ConfigName)
+                            ConfigValue = ele.GetAttribute("Value");
                     }
                 }
                 catch
