@@ -17,8 +17,7 @@ namespace MaterialBarcodeData.BLL
             try
             {
                 D_MBD dm = new D_MBD();
-                DataTable dt = dm.GetMaterialBarcodeData(isMicroScale);
-                return dt;
+                return dm.GetMaterialBarcodeData(isMicroScale);
             }
             catch
             {
@@ -35,8 +34,7 @@ namespace MaterialBarcodeData.BLL
             try
             {
                 D_MBD dm = new D_MBD();
-                DataTable dt = dm.GetPrintedMaterialBarcode(isMicroScale);
-                return dt;
+                return dm.GetPrintedMaterialBarcode(isMicroScale);
             }
             catch
             {
@@ -50,8 +48,7 @@ namespace MaterialBarcodeData.BLL
             try
             {
                 D_MBD dm = new D_MBD();
-                DataTable dt = dm.GetNotPrintedMaterialBarcodeData(isMicroScale);
-                return dt;
+                return dm.GetNotPrintedMaterialBarcodeData(isMicroScale);
             }
             catch
             {
@@ -68,8 +65,7 @@ namespace MaterialBarcodeData.BLL
             try
             {
                 D_MBD dm = new D_MBD();
-                DataTable dt = dm.GetMaterialBarcodeDataByTime(isMicroScale, sBeginTime, sEndTime);
-                return dt;
+                return dm.GetMaterialBarcodeDataByTime(isMicroScale, sBeginTime, sEndTime);
             }
             catch
             {
@@ -109,8 +105,7 @@ namespace MaterialBarcodeData.BLL
             try
             {
                 D_MBD dm = new D_MBD();
-                DataTable dt = dm.GetMaterialData(isMicroScale, AreaNo);
-                return dt;
+                return dm.GetMaterialData(isMicroScale, AreaNo);
             }
             catch
             {
@@ -190,8 +185,7 @@ namespace MaterialBarcodeData.BLL
             try
             {
                 D_MBD dm = new D_MBD();
-                DataTable dt = dm.GetMaterialNOData(isMicroScale);
-                return dt;
+                return dm.GetMaterialNOData(isMicroScale);
             }
             catch
             {
@@ -207,8 +201,7 @@ namespace MaterialBarcodeData.BLL
             try
             {
                 D_MBD dm = new D_MBD();
-                DataTable dt = dm.GetUnitBarcodeWeightData(isMicroScale, sMaterialNO);
-                return dt;
+                return dm.GetUnitBarcodeWeightData(isMicroScale, sMaterialNO);
             }
             catch
             {

@@ -113,7 +113,7 @@ namespace MaterialBarcodeData.DAL
                     // Both bounds are strict, so rows stamped exactly at the begin or end time are
                     // left out. The left join keeps barcodes with no matching part and shows an
                     // empty MaterialName for them.
-                    sbSql.AppendFormat("select t1.id,t1.Barcode,t1.MaterialNo,isnull(t2.[PartName],'') MaterialName,t1.UnitBarcodeWeight,t1.ExpirationDate,t1.WorkOrderNo,t1.MaterialIssueNo,t1.CreateTime,isnull(t1.LotNo,'') LotNo,t1.BeUsed from [AWS_V5].[dbo].[t_BAS_MaterialBarcode] t1 left join [AWS_V5].[dbo].[t_BAS_Parts] t2 on t1.[MaterialNo]=t2.[PartNo] where CreateTime>'{0}' and CreateTime<'{1}'", sBeginTime.ToString(), sEndTime);
+                    sbSql.AppendFormat("select t1.id,t1.Barcode,t1.MaterialNo,isnull(t2.[PartName],'') MaterialName,t1.UnitBarcodeWeight,t1.ExpirationDate,t1.WorkOrderNo,t1.MaterialIssueNo,t1.CreateTime,isnull(t1.LotNo,'') LotNo,t1.BeUsed from [AWS_V5].[dbo].[t_BAS_MaterialBarcode] t1 left join [AWS_V5].[dbo].[t_BAS_Parts] t2 on t1.[MaterialNo]=t2.[PartNo] where CreateTime>'{0}' and CreateTime<'{1}'", sBeginTime, sEndTime);
                     return micro_db.ExecuteDataTable(sbSql.ToString());
                 }
                 else

@@ -1,6 +1,5 @@
 namespace MaterialBarcodeData
 {
-    using MaterialBarcodeData;
     using System;
     using System.Collections.Generic;
     using System.Configuration;
@@ -39,35 +38,35 @@ namespace MaterialBarcodeData
             // AppSettings key containing "MicroDBIP" gets its own connection string, built by
             // formatting the decrypted template with that key's value as the first argument and 3
             // as the second.
-            if (!Mtd.IntegratedDbMode && ConfigurationManager.AppSettings["MicroConnstring"] != null && !String.IsNullOrWhiteSpace(ConfigurationManager.AppSettings["MicroConnstring"].ToString()))
+            if (!Mtd.IntegratedDbMode && ConfigurationManager.AppSettings["MicroConnstring"] != null && !String.IsNullOrWhiteSpace(ConfigurationManager.AppSettings["MicroConnstring"]))
             {
                 String Name = "";
                 String IP = "";
                 foreach (String key in ConfigurationManager.AppSettings.Keys)
                 {
-                    Name = key.ToString();
-                    IP = ConfigurationManager.AppSettings[key.ToString()].ToString();
+                    Name = key;
+                    IP = ConfigurationManager.AppSettings[key];
                     // The ContainsKey check stops a second form instance from adding the same key
                     // again, since DbConnection.DicConnectionString is static and shared.
                     if (Name.Contains("MicroDBIP") && !DbConnection.DicConnectionString.Keys.Contains(Name))
                     {
-                        DbConnection.DicConnectionString.Add(Name, String.Format(Mtd.Decrypt("calbelia", ConfigurationManager.AppSettings["MicroConnstring"].ToString()), IP, 3));
+                        DbConnection.DicConnectionString.Add(Name, String.Format(Mtd.Decrypt("calbelia", ConfigurationManager.AppSettings["MicroConnstring"]), IP, 3));
                         DicHost.Add(Name, IP.Contains("\\") ? IP.Substring(0, IP.IndexOf("\\")) : IP);
                         isMicroScale = true;
                     }
                 }
             }
-            if (ConfigurationManager.AppSettings["MainConnstring"] != null && !String.IsNullOrWhiteSpace(ConfigurationManager.AppSettings["MainConnstring"].ToString()))
+            if (ConfigurationManager.AppSettings["MainConnstring"] != null && !String.IsNullOrWhiteSpace(ConfigurationManager.AppSettings["MainConnstring"]))
             {
                 String Name = "";
                 String IP = "";
                 foreach (String key in ConfigurationManager.AppSettings.Keys)
                 {
-                    Name = key.ToString();
-                    IP = ConfigurationManager.AppSettings[key.ToString()].ToString();
+                    Name = key;
+                    IP = ConfigurationManager.AppSettings[key];
                     if (Name.Contains("MainDBIP") && !DbConnection.DicConnectionString.Keys.Contains(Name))
                     {
-                        DbConnection.DicConnectionString.Add(Name, String.Format(Mtd.Decrypt("calbelia", ConfigurationManager.AppSettings["MainConnstring"].ToString()), IP, 3));
+                        DbConnection.DicConnectionString.Add(Name, String.Format(Mtd.Decrypt("calbelia", ConfigurationManager.AppSettings["MainConnstring"]), IP, 3));
                         DicHost.Add(Name, IP.Contains("\\") ? IP.Substring(0, IP.IndexOf("\\")) : IP);
                         if (Mtd.IntegratedDbMode)
                         {
@@ -333,7 +332,7 @@ namespace MaterialBarcodeData
                                 {
                                     objValue = resourceManager.GetObject("MachineName", cultureInfo);
                                     if (objValue != null)
-                                        Word.Content = objValue.ToString().ToString() + cmbScale.Text;
+                                        Word.Content = objValue.ToString() + cmbScale.Text;
                                     else
                                         Word.Content = Word.Text + cmbScale.Text;
                                 }

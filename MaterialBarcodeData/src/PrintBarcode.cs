@@ -154,11 +154,10 @@ namespace MaterialBarcodeData
             {
                 foreach (Print2DCode print2DCode in print2DCodes)
                 {
-                    string Command = string.Empty;
                     // Example: X "10", Y "20", Height "4", Code "ABC" gives QRCODE
                     // 10,20,L,4,A,0,M2,S3,"ABC". A double quote inside Code would close the quoted
                     // content early.
-                    Command = string.Format("QRCODE {0},{1},L,{2},A,0,M2,S3,\"{3}\"", print2DCode.X, print2DCode.Y, print2DCode.Height, print2DCode.Code);
+                    string Command = string.Format("QRCODE {0},{1},L,{2},A,0,M2,S3,\"{3}\"", print2DCode.X, print2DCode.Y, print2DCode.Height, print2DCode.Code);
                     BaseTSCPrint.sendcommand(Command);
                 }
             }

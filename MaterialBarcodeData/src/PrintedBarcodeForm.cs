@@ -96,8 +96,6 @@ namespace MaterialBarcodeData
         {
             try
             {
-                B_MBD b_MBD = new B_MBD();
-
                 btnInquery_Click(null,null);
             }
             catch (Exception ex)

@@ -22,7 +22,7 @@ namespace MaterialBarcodeData
             // default.
             if ((ConfigurationManager.AppSettings["IntegratedDbMode"]) != null)
             {
-                Common.Mtd.IntegratedDbMode = (ConfigurationManager.AppSettings["IntegratedDbMode"].ToString() == "Y" ? true : false);
+                Common.Mtd.IntegratedDbMode = (ConfigurationManager.AppSettings["IntegratedDbMode"] == "Y" ? true : false);
             }
            
 

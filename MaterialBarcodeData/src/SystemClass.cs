@@ -80,7 +80,7 @@ namespace MaterialBarcodeData
                     PrintBarcode printBarcode;
 
                     // Children that are not elements, such as comments, are skipped.
-                    XmlNodeList childnodes = ((XmlElement)node).ChildNodes;
+                    XmlNodeList childnodes = node.ChildNodes;
                     foreach (XmlNode childnode in childnodes)
                     {
                         if (!(childnode is XmlElement)) continue;
@@ -95,14 +95,13 @@ namespace MaterialBarcodeData
                         printBarcode.print2DCodeTypes = new List<PrintBarcode.Print2DCodeType>();
 
                         printBarcode.PrintName = ((XmlElement)childnode).GetAttribute("PrintName");
-                        printBarcode.PrintName = ((XmlElement)childnode).GetAttribute("PrintName");
                         printBarcode.StationName = ((XmlElement)childnode).GetAttribute("StationName");
                         // GetAttribute returns an empty string when the attribute is missing, and
                         // int.Parse rejects it. Loading stops there, keeping only the stations
                         // added before.
                         printBarcode.PrintQty = int.Parse(((XmlElement)childnode).GetAttribute("PrintQty"));
 
-                        XmlNodeList grandchildnodes = ((XmlElement)childnode).ChildNodes;
+                        XmlNodeList grandchildnodes = childnode.ChildNodes;
                         foreach (XmlNode grandchildnode in grandchildnodes)
                         {
                             // Unknown element names are skipped. A second PrintSetup overwrites

@@ -6,7 +6,6 @@ using System.Data.SqlClient;
 using System.Data.OleDb;
 using System.Windows.Forms;
 using System.IO;
-using Common;
 
 namespace dbHelper
 {
@@ -542,7 +541,6 @@ namespace dbHelper
         {
             string sCon = "";
             string houZhui = Path.GetExtension(ExcelPath);//获取文件的后缀
-            Mtd mtd = new Mtd();
             // An .xlsx workbook opens through ACE 12.0; anything else through Jet 4.0, which runs
             // only in 32-bit processes.
             double edition = houZhui.ToLower() == ".xlsx" ? 12 : 11;//默认版本是11
